@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SoundManager : MonoBehaviour {
+	public void PlayMoveSound () {
+		GetComponent<AudioSource>().Play();
+	}
+}
