@@ -51,7 +51,7 @@ public class AdjustCamera : MonoBehaviour {
 
 		if(Screen.height/320 !=0)
 		{
-			Camera.main.orthographicSize = Screen.height /(64*(Screen.height /320));
+			Camera.main.orthographicSize = Screen.height /(64f*(Screen.height /320));
 		}
 	}
 }

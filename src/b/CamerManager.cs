@@ -20,6 +20,7 @@ public class CamerManager : MonoBehaviour {
 		GameEventManager.GameStart +=EnterGame;
 		GameEventManager.MainMenu +=MainMenu;
 		GameEventManager.PauseGame +=PauseGame;
+		GameEventManager.GameWin +=GameWin;
 
 		for(int i =-15;i<16;i++)
 		{
