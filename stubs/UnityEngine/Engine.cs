@@ -183,6 +183,7 @@ namespace UnityEngine
 				}
 			}
 			drawing = new List<GUIRecord>();
+			GUI.used = false;
 			foreach (MonoBehaviour b in behaviours)
 			{
 				if (b.started && Live(b))

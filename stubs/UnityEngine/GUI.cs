@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: immediate-mode GUI. Each call is recorded for the host; buttons and
-// sliders answer the mouse going down inside their rectangle (GUI rectangles are pixels from the top-left).
+// sliders answer the mouse going down inside their rectangle (GUI rectangles are pixels from the top-left);
+// the first one to answer uses the click up for the rest of the frame.
 namespace UnityEngine
 {
 	public class GUIStyleState
@@ -24,12 +25,18 @@ namespace UnityEngine
 	public static class GUI
 	{
 		public static GUISkin skin = new GUISkin();
+		internal static bool used;
 
 		static bool Clicked(string kind, Rect position, string text)
 		{
 			Engine.drawing.Add(new GUIRecord { kind = kind, rect = position, text = text });
 			Vector2 mouse = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
-			return Input.GetButtonDown("Fire1") && position.Contains(mouse);
+			if (used || !Input.GetButtonDown("Fire1") || !position.Contains(mouse) || kind == "Label" || kind == "Box")
+			{
+				return false;
+			}
+			used = true;
+			return true;
 		}
 
 		public static void Label(Rect position, string text)
