@@ -137,7 +137,7 @@ namespace UnityEngine
 
 		static bool Live(MonoBehaviour b)
 		{
-			return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;
+			return !b.doomed && !b.gameObject.doomed && b.enabled && b.gameObject.activeInHierarchy;
 		}
 
 		public static void Step()

@@ -9,7 +9,7 @@ namespace UnityEngine
 	public class Object
 	{
 		string objectName;
-		internal bool destroyed;
+		internal bool destroyed, doomed;
 
 		public virtual string name
 		{
@@ -37,10 +37,12 @@ namespace UnityEngine
 			return !(a == b);
 		}
 
+		// Takes effect at the end of the frame; until then the object gets no more messages.
 		public static void Destroy(Object o)
 		{
 			if (o)
 			{
+				o.doomed = true;
 				Engine.doomed.Add(o);
 			}
 		}
