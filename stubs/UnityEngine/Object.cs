@@ -118,7 +118,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if ((f.IsPublic || f.Name == "isEnabled") && !f.IsInitOnly && !f.IsNotSerialized)
+					if ((f.IsPublic || f.Name == "isEnabled") && !f.IsInitOnly)
 					{
 						f.SetValue(to, Remap(f.GetValue(from), map));
 					}
