@@ -49,7 +49,7 @@ public class Game
 		switch (a[0])
 		{
 			case "press":
-				GUIRecord[] hits = OnScreen().Where(g => g.kind == "Button" && rest.Length > 0 && (g.text ?? "").StartsWith(rest)).ToArray();
+				GUIRecord[] hits = OnScreen().Where(g => g.kind == "Button" && rest.Length > 0 && (g.text ?? "").StartsWith(rest, System.StringComparison.Ordinal)).ToArray();
 				if (hits.Length == 0)
 				{
 					return "no button \"" + rest + "\" on screen";

@@ -319,7 +319,7 @@ public static class Scene
 		rh.altarPrefab = altar.transform;
 		rh.healthUpgradePrefab = uh.transform;
 		rh.damageUpgradePrefab = ud.transform;
-		rh.bossPrefabs = new Transform[] { Boss(1, 30, 4), Boss(2, 40, 5), Boss(3, 50, 5) };
+		rh.bossPrefabs = new Transform[] { Boss(1, 30, 4), Boss(2, 40, 5), Boss(3, 50, 4) };
 		rh.bossTrapPrefab = Trap("bossTrap", 2);
 		rh.guardsPrefab = guards.transform;
 		rh.buffGuardsPrefabs = new Transform[] { Buff("evadeGuard", "evadeBuff"), Buff("critGuard", "criticalHitBuff"), Buff("mageGuard", "massDamage") };
