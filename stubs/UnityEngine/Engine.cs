@@ -21,7 +21,6 @@ namespace UnityEngine
 			public float time, rate;
 		}
 
-		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Component> components = new List<Component>();
 		internal static List<Invocation> invokes = new List<Invocation>();
 		internal static List<Object> doomed = new List<Object>();
@@ -33,7 +32,6 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
-			objects.Clear();
 			components.Clear();
 			invokes.Clear();
 			doomed.Clear();
@@ -77,7 +75,6 @@ namespace UnityEngine
 		static void Add(GameObject o)
 		{
 			o.registered = true;
-			objects.Add(o);
 			components.AddRange(o.components);
 			foreach (Transform child in o.transform.children)
 			{
@@ -220,7 +217,6 @@ namespace UnityEngine
 			}
 			o.transform.SetParent(null);
 			o.destroyed = true;
-			objects.Remove(o);
 			foreach (Component c in o.components)
 			{
 				c.destroyed = true;
