@@ -178,6 +178,18 @@ public class HeroTests
 		Assert.Equal(12, g.Hero.baseHealth);
 		Assert.Null(trap.GetComponent<singleTrap>());
 		Assert.True(g.Handler.enabled);
+
+		g = Play.Plain();
+		Play.Put(g, g.Handler.trapPrefab, 0, 6);
+		for (int i = 0; i < 10; i++)
+		{
+			Engine.Step();
+		}
+		Assert.Single(Object.FindObjectsOfType<dart>());
+		GameEventManager.TriggerGameOver();
+		g.Run("wait 2");
+		Assert.Empty(Object.FindObjectsOfType<dart>());
+		Assert.False(g.Handler.enabled);
 	}
 
 	[Fact]

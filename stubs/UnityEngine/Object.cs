@@ -199,8 +199,13 @@ namespace UnityEngine
 			return c;
 		}
 
+		// As in Unity, a destroyed object can't be asked for its components.
 		public T GetComponent<T>() where T : Component
 		{
+			if (destroyed)
+			{
+				throw new InvalidOperationException("The object " + name + " has been destroyed but you are still trying to access it.");
+			}
 			foreach (Component c in components)
 			{
 				if (c is T)

@@ -28,6 +28,10 @@ public class dart : MonoBehaviour {
 				}
 	}
 	void HitTarget(){
+		if (!currentTarget) {
+			Destroy (gameObject);
+			return;
+		}
 		if (currentTarget.GetComponent<hero> ()) {
 			currentTarget.GetComponent<hero>().TakeDamage(damage);		
 		}
