@@ -20,7 +20,7 @@ public class lever : MonoBehaviour {
 			}
 		}
 		GetComponent<SpriteRenderer>().sprite = inactiveSprite;
-		(this.transform).tag = "Untagged";
+		transform.tag = "Untagged";
 		target.ClearTarget();
 		collider2D.enabled = false;
 		GetComponent<InteractiveObject>().enabled = false;

@@ -38,8 +38,8 @@ public class trap : MonoBehaviour {
 	}
 	public bool CheckHero(){
 		if (FindObjectOfType<hero>()){
-			if (!(Mathf.Abs(FindObjectOfType<hero>().transform.position.x - transform.position.x) >= 0.1f) ||
-			    !(Mathf.Abs(FindObjectOfType<hero>().transform.position.y - transform.position.y) >= 0.1f)){
+			if (Mathf.Abs(FindObjectOfType<hero>().transform.position.x - transform.position.x) < 0.1f ||
+			    Mathf.Abs(FindObjectOfType<hero>().transform.position.y - transform.position.y) < 0.1f){
 				RaycastHit2D hit = Physics2D.Raycast(transform.position,FindObjectOfType<hero>().transform.position - transform.position, Vector2.Distance(FindObjectOfType<hero>().transform.position, transform.position), 1);
 				return !hit.transform;
 			}
