@@ -136,14 +136,14 @@ public class RoomHandler : MonoBehaviour {
 		if (floor >= 5 && floor < 10) {
 			if(Random.Range(0,2) == 0)
 			{
-				var la = Instantiate(lockPrefab, Rooms[exitIndex].position, Quaternion.identity) as Transform;
-				la.GetComponent<locker>().LockRoom(Rooms[exitIndex].GetComponent<room>());
+				var newLock = Instantiate(lockPrefab, Rooms[exitIndex].position, Quaternion.identity) as Transform;
+				newLock.GetComponent<locker>().LockRoom(Rooms[exitIndex].GetComponent<room>());
 				availableRooms.Remove(Rooms[exitIndex]);
-				var lv = Instantiate(leverPrefab, new Vector2(10,10),Quaternion.identity) as Transform;
-				var randle = Random.Range(0,availableRooms.Count);
-				lv.GetComponent<roomAlign>().SetRootRoom(availableRooms[randle]);
-				availableRooms.Remove(availableRooms[randle]);
-				lv.GetComponent<lever>().targetLock = la.GetComponent<locker>();
+				var newLever = Instantiate(leverPrefab, new Vector2(10,10),Quaternion.identity) as Transform;
+				var leverIndex = Random.Range(0,availableRooms.Count);
+				newLever.GetComponent<roomAlign>().SetRootRoom(availableRooms[leverIndex]);
+				availableRooms.Remove(availableRooms[leverIndex]);
+				newLever.GetComponent<lever>().targetLock = newLock.GetComponent<locker>();
 			}
 			SpawnMechanism();
 		}
@@ -218,19 +218,19 @@ public class RoomHandler : MonoBehaviour {
 		var locks = Random.Range(0,4);
 		for (int i = 0; i < locks; i++) 
 		{
-			var la = Instantiate(lockPrefab, new Vector2(10,10), Quaternion.identity) as Transform;
+			var newLock = Instantiate(lockPrefab, new Vector2(10,10), Quaternion.identity) as Transform;
 			var lockIndex = Random.Range(0,availableRooms.Count);
-			la.position = availableRooms[lockIndex].position;
-			la.GetComponent<locker>().LockRoom(availableRooms[lockIndex].GetComponent<room>());
-			var lr = Instantiate(lockRewards[Random.Range(0,lockRewards.Length)], availableRooms[lockIndex].position,Quaternion.identity) as Transform;
-			lr.GetComponent<roomAlign>().SetRootRoom(availableRooms[lockIndex]);
+			newLock.position = availableRooms[lockIndex].position;
+			newLock.GetComponent<locker>().LockRoom(availableRooms[lockIndex].GetComponent<room>());
+			var lockReward = Instantiate(lockRewards[Random.Range(0,lockRewards.Length)], availableRooms[lockIndex].position,Quaternion.identity) as Transform;
+			lockReward.GetComponent<roomAlign>().SetRootRoom(availableRooms[lockIndex]);
 			availableRooms.Remove(availableRooms[lockIndex]);
 
-			var lv = Instantiate(leverPrefab, new Vector2(10,10),Quaternion.identity) as Transform;
+			var newLever = Instantiate(leverPrefab, new Vector2(10,10),Quaternion.identity) as Transform;
 			lockIndex = Random.Range(0,availableRooms.Count);
-			lv.GetComponent<roomAlign>().SetRootRoom(availableRooms[lockIndex]);
+			newLever.GetComponent<roomAlign>().SetRootRoom(availableRooms[lockIndex]);
 			availableRooms.Remove(availableRooms[lockIndex]);
-			lv.GetComponent<lever>().targetLock = la.GetComponent<locker>();
+			newLever.GetComponent<lever>().targetLock = newLock.GetComponent<locker>();
 
 
 		}

@@ -8,8 +8,8 @@ public class dart : MonoBehaviour {
 	}
 	public void StartShoot(Transform target){
 		currentTarget = target;
-		Quaternion breakRotation = Quaternion.LookRotation (-transform.position + currentTarget.position);
-		transform.rotation = Quaternion.Euler(0,0,breakRotation.eulerAngles.y);
+		Quaternion lookRotation = Quaternion.LookRotation (-transform.position + currentTarget.position);
+		transform.rotation = Quaternion.Euler(0,0,lookRotation.eulerAngles.y);
 		isActive = true;
 		startPosition = transform.position;
 		travelTime = Vector2.Distance (transform.position, currentTarget.position)/speed;

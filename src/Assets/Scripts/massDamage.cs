@@ -6,14 +6,14 @@ public class massDamage : effect {
 	public Transform graphicEffect;
 	public override void DoImpact(Transform target)
 	{
-		enemy[] enType = GameObject.FindObjectsOfType<enemy>();
+		enemy[] enemies = GameObject.FindObjectsOfType<enemy>();
 
 		Transform spawnedEffect = (Transform)Instantiate(graphicEffect, target.position, Quaternion.identity);
 		spawnedEffect.GetComponent<MagicWall> ().StartSpread ();
 		GetComponent<AudioSource> ().Play ();
 				
 				
-				foreach(enemy item in enType)
+				foreach(enemy item in enemies)
 		{
 			if(item.baseHealth >0)
 			{
